@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
@@ -43,14 +44,15 @@ namespace Microsoft.Phone.Controls
 
         public bool Navigate(Uri source)
         {
-            XElement markup = Xaml.Read(Application.Current.GetType().Assembly, source);
+            Assembly app = Application.Current.GetType().Assembly;
+            XElement markup = Xaml.Read(app, source);
             if (markup == null)
             {
                 if (NavigationFailed != null)
                     NavigationFailed(this, new NavigationFailedEventArgs(source));
                 return false;
             }
-            Type type = Application.Current.GetType().Assembly.GetType((string)markup.Attribute(Xaml.X + "Class"));
+            Type type = app.GetType((string)markup.Attribute(Xaml.X + "Class"));
             PhoneApplicationPage page = (PhoneApplicationPage)Activator.CreateInstance(type);
             if (Content != null)
                 backStack.Push(new KeyValuePair<PhoneApplicationPage, Uri>((PhoneApplicationPage)Content, CurrentSource));
@@ -224,7 +226,8 @@ namespace Microsoft.Phone
         public bool Tap(string caption)
         {
             Button button = Shown.OfType<Button>().FirstOrDefault(b => Equals(b.Content, caption));
-            Run(() => button?.OnClick());
+            if (button != null)
+                Run(button.OnClick);
             return button != null;
         }
 
