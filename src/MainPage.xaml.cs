@@ -31,13 +31,18 @@ namespace _8Queen
 
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
         {
-            // Clearing first stops a repeat visit from appending another 64 squares.
-            App.ViewModel.Items.Clear();
-            for (int i = 0; i < 64; i++)
+            // Clearing first stops a repeat visit from appending another 64 squares. This page
+            // navigated to again with queens placed (the app reactivated mid-game) keeps its board,
+            // so selected still matches it.
+            if (selected.Count == 0)
             {
-                // type alternates by index (i % 2), so it does not follow chessboard colouring.
-                // load_components colours squares from row and column instead.
-                App.ViewModel.Items.Add(new ItemViewModel() { type = (i % 2), image = "blank.png" });
+                App.ViewModel.Items.Clear();
+                for (int i = 0; i < 64; i++)
+                {
+                    // type alternates by index (i % 2), so it does not follow chessboard colouring.
+                    // load_components colours squares from row and column instead.
+                    App.ViewModel.Items.Add(new ItemViewModel() { type = (i % 2), image = "blank.png" });
+                }
             }
             if (!App.ViewModel.IsDataLoaded)
                 App.ViewModel.LoadData();
@@ -86,6 +91,7 @@ namespace _8Queen
                     
                     StreamResourceInfo info =  System.Windows.Application.GetResourceStream(new Uri("tap.wav", UriKind.RelativeOrAbsolute));
                     SoundEffect effect = SoundEffect.FromStream(info.Stream);
+                    info.Stream.Close();
                     effect.Play();
 
                     //Adding to list so that we can reset properly
@@ -113,6 +119,7 @@ namespace _8Queen
                 {
                     StreamResourceInfo info = System.Windows.Application.GetResourceStream(new Uri("buzz.wav", UriKind.RelativeOrAbsolute));
                     SoundEffect effect = SoundEffect.FromStream(info.Stream);
+                    info.Stream.Close();
                     effect.Play();
                     MessageBox.Show("Sorry. You cannot make this move. Please try again.");
                 }

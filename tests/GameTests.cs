@@ -109,6 +109,9 @@ public class GameTests : IDisposable
         Tap(10);
         Assert.Equal("white.png", Board[10]);
         Assert.Equal("Queens placed:2/8", Score);
+        phone.Reactivate();
+        Assert.Equal(new[] { "black.png", "white.png" }, new[] { Board[0], Board[10] });
+        Assert.Equal("Queens placed:2/8", Score);
     }
 
     [Fact]

@@ -66,7 +66,7 @@ namespace Microsoft.Phone.Controls
             Show(back.Key, back.Value);
         }
 
-        private void Show(PhoneApplicationPage page, Uri source)
+        internal void Show(PhoneApplicationPage page, Uri source)
         {
             page.NavigationService = navigationService;
             Content = page;
@@ -167,6 +167,14 @@ namespace Microsoft.Phone.Shell
                 Launching(this, new LaunchingEventArgs());
         }
 
+        internal void OnReactivated()
+        {
+            if (Deactivated != null)
+                Deactivated(this, new DeactivatedEventArgs());
+            if (Activated != null)
+                Activated(this, new ActivatedEventArgs());
+        }
+
         internal void OnClosing()
         {
             if (Closing != null)
@@ -178,9 +186,9 @@ namespace Microsoft.Phone.Shell
 namespace Microsoft.Phone
 {
     /// <summary>
-    /// The phone's part: launches an app on its first page, taps what is on the page shown, and
-    /// closes the app. An exception that escapes a tap goes to Application.UnhandledException and,
-    /// unless a handler marks it handled, ends the app.
+    /// The phone's part: launches an app on its first page, taps what is on the page shown,
+    /// reactivates the app and closes it. An exception that escapes a tap goes to
+    /// Application.UnhandledException and, unless a handler marks it handled, ends the app.
     /// </summary>
     public class PhoneHost
     {
@@ -237,6 +245,20 @@ namespace Microsoft.Phone
             ListBox list = Shown.OfType<ListBox>().FirstOrDefault();
             if (list != null)
                 Run(() => list.SelectedIndex = index);
+        }
+
+        /// <summary>
+        /// Sends the app to the background and brings it back, as a call does: the page shown stays
+        /// and is navigated to again.
+        /// </summary>
+        public void Reactivate()
+        {
+            lock (UI)
+            {
+                if (PhoneApplicationService.Current != null)
+                    PhoneApplicationService.Current.OnReactivated();
+                Frame.Show((PhoneApplicationPage)Frame.Content, Frame.CurrentSource);
+            }
         }
 
         public void Close()
