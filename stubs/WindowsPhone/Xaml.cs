@@ -38,9 +38,9 @@ namespace System.Windows
                 {
                     // A property element such as Application.ApplicationLifetimeObjects.
                     PropertyInfo property = target.GetType().GetProperty(name.Substring(name.IndexOf('.') + 1));
+                    IList list = property.GetValue(target) as IList;
                     foreach (XElement item in child.Elements())
                     {
-                        IList list = property.GetValue(target) as IList;
                         if (list != null)
                             list.Add(Create(item, component, scope));
                         else
