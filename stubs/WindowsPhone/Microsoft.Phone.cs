@@ -49,7 +49,7 @@ namespace Microsoft.Phone.Controls
             if (markup == null)
             {
                 if (NavigationFailed != null)
-                    NavigationFailed(this, new NavigationFailedEventArgs(source));
+                    NavigationFailed(this, new NavigationFailedEventArgs());
                 return false;
             }
             Type type = app.GetType((string)markup.Attribute(Xaml.X + "Class"));
@@ -71,7 +71,7 @@ namespace Microsoft.Phone.Controls
             page.NavigationService = navigationService;
             Content = page;
             CurrentSource = source;
-            NavigationEventArgs e = new NavigationEventArgs(page, source);
+            NavigationEventArgs e = new NavigationEventArgs();
             if (Navigated != null)
                 Navigated(this, e);
             page.OnNavigatedTo(e);
@@ -104,22 +104,10 @@ namespace System.Windows.Navigation
 
     public class NavigationEventArgs : EventArgs
     {
-        public NavigationEventArgs(object content, Uri uri)
-        {
-            Content = content;
-            Uri = uri;
-        }
-        public object Content { get; private set; }
-        public Uri Uri { get; private set; }
     }
 
     public class NavigationFailedEventArgs : EventArgs
     {
-        public NavigationFailedEventArgs(Uri uri)
-        {
-            Uri = uri;
-        }
-        public Uri Uri { get; private set; }
     }
 }
 
@@ -280,7 +268,7 @@ namespace Microsoft.Phone
                 {
                     tap();
                 }
-                catch (Exception e) when (App.Handle(e))
+                catch (Exception) when (App.Handle())
                 {
                 }
             }

@@ -38,9 +38,9 @@ namespace System.Windows
             return File.Exists(path) ? new StreamResourceInfo(File.OpenRead(path)) : null;
         }
 
-        internal bool Handle(Exception exception)
+        internal bool Handle()
         {
-            ApplicationUnhandledExceptionEventArgs args = new ApplicationUnhandledExceptionEventArgs(exception);
+            ApplicationUnhandledExceptionEventArgs args = new ApplicationUnhandledExceptionEventArgs();
             if (UnhandledException != null)
                 UnhandledException(this, args);
             return args.Handled;
@@ -59,11 +59,6 @@ namespace System.Windows
 
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        public ApplicationUnhandledExceptionEventArgs(Exception exception)
-        {
-            ExceptionObject = exception;
-        }
-        public Exception ExceptionObject { get; private set; }
         public bool Handled { get; set; }
     }
 
